@@ -556,8 +556,7 @@ namespace JaltaRen
             }
             catch (Exception ex)
             {
-                // The log text here says "next page" although this method turns back.
-                LogHelper.Info("翻下一页出现错误：" + ex.Message);
+                LogHelper.Info("翻上一页出现错误：" + ex.Message);
             }
         }
         /// <summary>

@@ -198,4 +198,32 @@ namespace PowerPoint
             get;
         }
     }
+
+    [TypeIdentifier]
+    [Guid("91493450-5A91-11CF-8700-00AA0060263B")]
+    [ComImport]
+    public interface Collection : IEnumerable
+    {
+    }
+
+    [TypeIdentifier]
+    [Guid("91493442-5A91-11CF-8700-00AA0060263B")]
+    [ComImport]
+    public interface Application : _Application
+    {
+    }
+
+    [TypeIdentifier]
+    [Guid("9149349D-5A91-11CF-8700-00AA0060263B")]
+    [ComImport]
+    public interface Presentation : _Presentation
+    {
+    }
+
+    [TypeIdentifier]
+    [Guid("9149346A-5A91-11CF-8700-00AA0060263B")]
+    [ComImport]
+    public interface Slide : _Slide
+    {
+    }
 }
