@@ -1,7 +1,9 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Office.Interop.PowerPoint;
 using Xunit;
 
 namespace JaltaRen.Tests
@@ -51,6 +53,45 @@ namespace JaltaRen.Tests
                 Assert.Null(board.Next(1000));
                 form.Command("stop");
                 Assert.True(show.Process.WaitForExit(5000));
+            }
+        }
+
+        /// <summary>Commands run on threads of their own: waits until the condition holds.</summary>
+        static void Until(Func<bool> condition)
+        {
+            for (int i = 0; i < 200 && !condition(); i++)
+                Thread.Sleep(25);
+            Assert.True(condition());
+        }
+
+        [Fact]
+        public void CommandsWithComMoveTheShowAndSetTheArrow()
+        {
+            var wps = new PowerPointStandIn.Application("11.1", @"C:\lessons\a.pptx", 3);
+            var office = new PowerPointStandIn.Application("16.0", @"C:\lessons\b.pptx", 3);
+            PPTController.wpsApplication = wps;
+            PPTControllerTests.SetOfficeApplication(office);
+            try
+            {
+                using (new StandIn("wpp", "QWidget", "WPS 演示 幻灯片放映"))
+                using (var form = new BoardToolForm())
+                {
+                    PPTController.check();
+
+                    form.Command("down");
+                    Until(() => wps.Presentation.Current == 2);
+                    form.Command("up");
+                    Until(() => wps.Presentation.Current == 1);
+                    form.Command("cursor");
+                    Until(() => office.Presentation.Show.View.PointerType == PpSlideShowPointerType.ppSlideShowPointerArrow);
+                    form.Command("stop");
+                    Until(() => !wps.Presentation.Running);
+                }
+            }
+            finally
+            {
+                PPTController.wpsApplication = null;
+                PPTControllerTests.SetOfficeApplication(null);
             }
         }
 

@@ -1,3 +1,6 @@
+using System.Drawing;
+using System.Reflection;
+using Microsoft.Office.Interop.PowerPoint;
 using Xunit;
 
 namespace JaltaRen.Tests
@@ -38,6 +41,71 @@ namespace JaltaRen.Tests
                 other.Focus();
                 PPTController.WindowsCheck();
                 Assert.Equal("focus", board.Next());
+            }
+        }
+
+        /// <summary>Puts the Office stand-in where COM would: GetActiveObject is the field's only writer.</summary>
+        internal static void SetOfficeApplication(Application application)
+        {
+            typeof(PPTController).GetField("pptApplication", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, application);
+        }
+
+        [Fact]
+        public void CheckReportsTheWpsShowsPathAndSlide()
+        {
+            var wps = new PowerPointStandIn.Application("11.1", @"C:\lessons\a.pptx", 3);
+            PPTController.wpsApplication = wps;
+            try
+            {
+                using (new StandIn("wpp", "QWidget", "WPS 演示 幻灯片放映"))
+                {
+                    PPTController.check();
+                    Assert.Equal(1, PPTController.status);
+                    Assert.Equal(@"C:\lessons\a.pptx", PPTController.pptFilePath);
+                    Assert.Equal(1, PPTController.slideIndex);
+
+                    wps.Presentation.Show.View.Next();
+                    PPTController.check();
+                    Assert.Equal(2, PPTController.slideIndex);
+                }
+            }
+            finally
+            {
+                PPTController.wpsApplication = null;
+            }
+        }
+
+        [Fact]
+        public void PenToolsSetThePointerOfTheRunningOfficeShowOnly()
+        {
+            var office = new PowerPointStandIn.Application("16.0", @"C:\lessons\b.pptx", 3);
+            var view = office.Presentation.Show.View;
+            SetOfficeApplication(office);
+            try
+            {
+                PPTController.status = 1;
+                Assert.True(PPTController.SetPen(Color.Red));
+                Assert.Equal(PpSlideShowPointerType.ppSlideShowPointerPen, view.PointerType);
+                Assert.Equal(255, view.PointerColor.RGB);
+                Assert.True(PPTController.SetPen(Color.Blue));
+                Assert.Equal(16711680, view.PointerColor.RGB);
+                Assert.True(PPTController.SetEraser());
+                Assert.Equal(PpSlideShowPointerType.ppSlideShowPointerEraser, view.PointerType);
+                Assert.True(PPTController.SetPen());
+                Assert.Equal(PpSlideShowPointerType.ppSlideShowPointerPen, view.PointerType);
+                Assert.True(PPTController.SetCursor());
+                Assert.Equal(PpSlideShowPointerType.ppSlideShowPointerAutoArrow, view.PointerType);
+                PPTController.EraseDrawing();
+                Assert.Equal(2, view.Erasures);
+
+                PPTController.status = 0;
+                Assert.False(PPTController.SetPen(Color.Red));
+                Assert.Equal(PpSlideShowPointerType.ppSlideShowPointerAutoArrow, view.PointerType);
+                Assert.Equal(16711680, view.PointerColor.RGB);
+            }
+            finally
+            {
+                SetOfficeApplication(null);
             }
         }
     }

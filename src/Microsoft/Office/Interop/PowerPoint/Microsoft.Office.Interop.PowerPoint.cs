@@ -9,9 +9,7 @@ namespace Microsoft.Office.Interop.PowerPoint
     /// <summary>
     /// The members are implicitly numbered 0 to 5, and PowerPoint receives the integer, so
     /// ppSlideShowPointerPen is 2. Reordering or inserting members changes the mode that gets set.
-    /// The scope Guid and the name let this enum stand in for PowerPoint's own.
     /// </summary>
-    [TypeIdentifier("91493440-5a91-11cf-8700-00aa0060263b", "Microsoft.Office.Interop.PowerPoint.PpSlideShowPointerType")]
     [Guid("A14B5D3E-EAA8-45C0-A41C-D0AA208BA279")]
     public enum PpSlideShowPointerType
     {
@@ -28,7 +26,6 @@ namespace Microsoft.Office.Interop.PowerPoint
     /// DispId must match PowerPoint's type library, or the calls will not bind to the running
     /// application.
     /// </summary>
-    [TypeIdentifier]
     [Guid("91493452-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     [DefaultMember("RGB")]
@@ -49,7 +46,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
     }
 
-    [TypeIdentifier]
     [Guid("91493457-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     [DefaultMember("Caption")]
@@ -74,7 +70,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
     }
 
-    [TypeIdentifier]
     [Guid("91493454-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface Selection
@@ -89,7 +84,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
     }
 
-    [TypeIdentifier]
     [Guid("9149346B-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     [DefaultMember("Item")]
@@ -107,7 +101,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
     }
 
-    [TypeIdentifier]
     [Guid("91493459-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface SlideShowView
@@ -160,7 +153,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         void Exit();
     }
 
-    [TypeIdentifier]
     [Guid("91493453-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface SlideShowWindow
@@ -187,7 +179,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         void Activate();
     }
 
-    [TypeIdentifier]
     [Guid("91493456-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface SlideShowWindows : Collection, IEnumerable
@@ -211,7 +202,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
     }
 
-    [TypeIdentifier]
     [Guid("91493469-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface Slides : Collection, IEnumerable
@@ -235,7 +225,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
     }
 
-    [TypeIdentifier]
     [Guid("91493442-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     [DefaultMember("Name")]
@@ -281,7 +270,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         void Activate();
     }
 
-    [TypeIdentifier]
     [Guid("9149349D-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface _Presentation
@@ -317,7 +305,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
     }
 
-    [TypeIdentifier]
     [Guid("9149346A-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface _Slide
@@ -333,28 +320,24 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
     }
 
-    [TypeIdentifier]
     [Guid("91493450-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface Collection : IEnumerable
     {
     }
 
-    [TypeIdentifier]
     [Guid("91493442-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface Application : _Application
     {
     }
 
-    [TypeIdentifier]
     [Guid("9149349D-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface Presentation : _Presentation
     {
     }
 
-    [TypeIdentifier]
     [Guid("9149346A-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface Slide : _Slide
