@@ -38,12 +38,16 @@ static int ignore_own_errors(Display *display, XErrorEvent *error)
     return display == dpy || !previous_handler ? 0 : previous_handler(display, error);
 }
 
-/* Every exported function runs between enter and leave: calls come from several threads. */
+/* Every exported function runs between enter and leave: calls come from several threads. The
+ * error handler is set again each time, since Mono's Windows Forms sets its own when it starts. */
 static Display *enter(void)
 {
     pthread_mutex_lock(&lock);
-    if (!dpy && (dpy = XOpenDisplay(NULL)))
-        previous_handler = XSetErrorHandler(ignore_own_errors);
+    if (!dpy)
+        dpy = XOpenDisplay(NULL);
+    int (*handler)(Display *, XErrorEvent *) = XSetErrorHandler(ignore_own_errors);
+    if (handler != ignore_own_errors)
+        previous_handler = handler;
     return dpy;
 }
 
