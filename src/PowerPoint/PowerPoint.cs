@@ -11,6 +11,7 @@ namespace PowerPoint
     /// declare the same COM interface. When editing either file, keep the Guids and DispIds
     /// identical in both.
     /// </summary>
+    [TypeIdentifier]
     [Guid("91493457-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     [DefaultMember("Caption")]
@@ -30,6 +31,7 @@ namespace PowerPoint
     /// Declares only Slide and navigation. The pointer and drawing members exist only in the other
     /// declaration.
     /// </summary>
+    [TypeIdentifier]
     [Guid("91493459-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface SlideShowView
@@ -53,6 +55,7 @@ namespace PowerPoint
         void Exit();
     }
 
+    [TypeIdentifier]
     [Guid("91493453-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface SlideShowWindow
@@ -67,6 +70,7 @@ namespace PowerPoint
         }
     }
 
+    [TypeIdentifier]
     [Guid("91493456-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface SlideShowWindows : Collection, IEnumerable
@@ -83,6 +87,7 @@ namespace PowerPoint
         }
     }
 
+    [TypeIdentifier]
     [Guid("91493469-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     [DefaultMember("Item")]
@@ -99,6 +104,7 @@ namespace PowerPoint
         }
     }
 
+    [TypeIdentifier]
     [Guid("91493442-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     [DefaultMember("Name")]
@@ -141,6 +147,7 @@ namespace PowerPoint
         }
     }
 
+    [TypeIdentifier]
     [Guid("9149349D-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface _Presentation
@@ -176,6 +183,7 @@ namespace PowerPoint
         }
     }
 
+    [TypeIdentifier]
     [Guid("9149346A-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface _Slide
@@ -191,24 +199,28 @@ namespace PowerPoint
         }
     }
 
+    [TypeIdentifier]
     [Guid("91493450-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface Collection : IEnumerable
     {
     }
 
+    [TypeIdentifier]
     [Guid("91493442-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface Application : _Application
     {
     }
 
+    [TypeIdentifier]
     [Guid("9149349D-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface Presentation : _Presentation
     {
     }
 
+    [TypeIdentifier]
     [Guid("9149346A-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface Slide : _Slide

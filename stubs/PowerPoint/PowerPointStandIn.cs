@@ -1,7 +1,9 @@
 // Stand-in for PowerPoint's and WPS's application objects. On Windows COM hands the program the
 // running application (Marshal.GetActiveObject); Mono has no COM, so the tests put this one where
 // COM would. It is not PowerPoint: one small presentation, a FullName and N slides, whose show runs
-// until its view exits, with only the members the program reaches. Compiled into the tests only.
+// until its view exits, with only the members the program reaches. The test project compiles it with
+// Mono's mcs against JaltaRen.exe: the SDK's compiler lets no other assembly name the program's
+// [TypeIdentifier] interop types.
 using System.Collections;
 using System.Runtime.InteropServices;
 using Office = Microsoft.Office.Interop.PowerPoint;
@@ -148,8 +150,9 @@ namespace PowerPointStandIn
             this.presentation = presentation;
         }
 
-        public Office.PpSlideShowPointerType PointerType { get; set; }
-        public Office.ColorFormat PointerColor { get; } = new ColorFormat();
+        /// <summary>The pointer as the integer PowerPoint receives (see PpSlideShowPointerType).</summary>
+        public int PointerType { get; set; }
+        public ColorFormat PointerColor { get; } = new ColorFormat();
 
         /// <summary>How many times EraseDrawing was called.</summary>
         public int Erasures { get; private set; }
@@ -170,6 +173,13 @@ namespace PowerPointStandIn
 
         public void Exit() => presentation.Running = false;
 
+        Office.PpSlideShowPointerType Office.SlideShowView.PointerType
+        {
+            get => (Office.PpSlideShowPointerType)PointerType;
+            set => PointerType = (int)value;
+        }
+
+        Office.ColorFormat Office.SlideShowView.PointerColor => PointerColor;
         Office.Slide Office.SlideShowView.Slide => presentation.Slides[presentation.Current];
         Wps.Slide Wps.SlideShowView.Slide => presentation.Slides[presentation.Current];
     }

@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using Microsoft.Office.Interop.PowerPoint;
 using Xunit;
 
 namespace JaltaRen.Tests
@@ -69,8 +68,8 @@ namespace JaltaRen.Tests
         {
             var wps = new PowerPointStandIn.Application("11.1", @"C:\lessons\a.pptx", 3);
             var office = new PowerPointStandIn.Application("16.0", @"C:\lessons\b.pptx", 3);
-            PPTController.wpsApplication = wps;
-            PPTControllerTests.SetOfficeApplication(office);
+            PPTControllerTests.SetApplication("wpsApplication", wps);
+            PPTControllerTests.SetApplication("pptApplication", office);
             try
             {
                 using (new StandIn("wpp", "QWidget", "WPS 演示 幻灯片放映"))
@@ -83,15 +82,15 @@ namespace JaltaRen.Tests
                     form.Command("up");
                     Until(() => wps.Presentation.Current == 1);
                     form.Command("cursor");
-                    Until(() => office.Presentation.Show.View.PointerType == PpSlideShowPointerType.ppSlideShowPointerArrow);
+                    Until(() => office.Presentation.Show.View.PointerType == 1);
                     form.Command("stop");
                     Until(() => !wps.Presentation.Running);
                 }
             }
             finally
             {
-                PPTController.wpsApplication = null;
-                PPTControllerTests.SetOfficeApplication(null);
+                PPTControllerTests.SetApplication("wpsApplication", null);
+                PPTControllerTests.SetApplication("pptApplication", null);
             }
         }
 

@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Reflection;
-using Microsoft.Office.Interop.PowerPoint;
 using Xunit;
 
 namespace JaltaRen.Tests
@@ -44,17 +43,20 @@ namespace JaltaRen.Tests
             }
         }
 
-        /// <summary>Puts the Office stand-in where COM would: GetActiveObject is the field's only writer.</summary>
-        internal static void SetOfficeApplication(Application application)
+        /// <summary>
+        /// Puts a stand-in where COM would: wpsApplication, or the private pptApplication, whose only
+        /// writer is GetActiveObject. By reflection, since the tests can't name the interop types.
+        /// </summary>
+        internal static void SetApplication(string field, object application)
         {
-            typeof(PPTController).GetField("pptApplication", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, application);
+            typeof(PPTController).GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, application);
         }
 
         [Fact]
         public void CheckReportsTheWpsShowsPathAndSlide()
         {
             var wps = new PowerPointStandIn.Application("11.1", @"C:\lessons\a.pptx", 3);
-            PPTController.wpsApplication = wps;
+            SetApplication("wpsApplication", wps);
             try
             {
                 using (new StandIn("wpp", "QWidget", "WPS 演示 幻灯片放映"))
@@ -71,7 +73,7 @@ namespace JaltaRen.Tests
             }
             finally
             {
-                PPTController.wpsApplication = null;
+                SetApplication("wpsApplication", null);
             }
         }
 
@@ -80,32 +82,33 @@ namespace JaltaRen.Tests
         {
             var office = new PowerPointStandIn.Application("16.0", @"C:\lessons\b.pptx", 3);
             var view = office.Presentation.Show.View;
-            SetOfficeApplication(office);
+            SetApplication("pptApplication", office);
             try
             {
+                // Pointers as PowerPoint receives them: arrow 1, pen 2, auto arrow 4, eraser 5.
                 PPTController.status = 1;
                 Assert.True(PPTController.SetPen(Color.Red));
-                Assert.Equal(PpSlideShowPointerType.ppSlideShowPointerPen, view.PointerType);
+                Assert.Equal(2, view.PointerType);
                 Assert.Equal(255, view.PointerColor.RGB);
                 Assert.True(PPTController.SetPen(Color.Blue));
                 Assert.Equal(16711680, view.PointerColor.RGB);
                 Assert.True(PPTController.SetEraser());
-                Assert.Equal(PpSlideShowPointerType.ppSlideShowPointerEraser, view.PointerType);
+                Assert.Equal(5, view.PointerType);
                 Assert.True(PPTController.SetPen());
-                Assert.Equal(PpSlideShowPointerType.ppSlideShowPointerPen, view.PointerType);
+                Assert.Equal(2, view.PointerType);
                 Assert.True(PPTController.SetCursor());
-                Assert.Equal(PpSlideShowPointerType.ppSlideShowPointerAutoArrow, view.PointerType);
+                Assert.Equal(4, view.PointerType);
                 PPTController.EraseDrawing();
                 Assert.Equal(2, view.Erasures);
 
                 PPTController.status = 0;
                 Assert.False(PPTController.SetPen(Color.Red));
-                Assert.Equal(PpSlideShowPointerType.ppSlideShowPointerAutoArrow, view.PointerType);
+                Assert.Equal(4, view.PointerType);
                 Assert.Equal(16711680, view.PointerColor.RGB);
             }
             finally
             {
-                SetOfficeApplication(null);
+                SetApplication("pptApplication", null);
             }
         }
     }

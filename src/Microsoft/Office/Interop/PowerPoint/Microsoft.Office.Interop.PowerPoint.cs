@@ -9,7 +9,9 @@ namespace Microsoft.Office.Interop.PowerPoint
     /// <summary>
     /// The members are implicitly numbered 0 to 5, and PowerPoint receives the integer, so
     /// ppSlideShowPointerPen is 2. Reordering or inserting members changes the mode that gets set.
+    /// The scope Guid and the name let this enum stand in for PowerPoint's own.
     /// </summary>
+    [TypeIdentifier("91493440-5a91-11cf-8700-00aa0060263b", "Microsoft.Office.Interop.PowerPoint.PpSlideShowPointerType")]
     [Guid("A14B5D3E-EAA8-45C0-A41C-D0AA208BA279")]
     public enum PpSlideShowPointerType
     {
@@ -26,6 +28,7 @@ namespace Microsoft.Office.Interop.PowerPoint
     /// DispId must match PowerPoint's type library, or the calls will not bind to the running
     /// application.
     /// </summary>
+    [TypeIdentifier]
     [Guid("91493452-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     [DefaultMember("RGB")]
@@ -46,6 +49,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
     }
 
+    [TypeIdentifier]
     [Guid("91493457-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     [DefaultMember("Caption")]
@@ -70,6 +74,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
     }
 
+    [TypeIdentifier]
     [Guid("91493454-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface Selection
@@ -84,6 +89,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
     }
 
+    [TypeIdentifier]
     [Guid("9149346B-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     [DefaultMember("Item")]
@@ -101,6 +107,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
     }
 
+    [TypeIdentifier]
     [Guid("91493459-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface SlideShowView
@@ -153,6 +160,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         void Exit();
     }
 
+    [TypeIdentifier]
     [Guid("91493453-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface SlideShowWindow
@@ -179,6 +187,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         void Activate();
     }
 
+    [TypeIdentifier]
     [Guid("91493456-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface SlideShowWindows : Collection, IEnumerable
@@ -202,6 +211,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
     }
 
+    [TypeIdentifier]
     [Guid("91493469-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface Slides : Collection, IEnumerable
@@ -225,6 +235,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
     }
 
+    [TypeIdentifier]
     [Guid("91493442-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     [DefaultMember("Name")]
@@ -270,6 +281,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         void Activate();
     }
 
+    [TypeIdentifier]
     [Guid("9149349D-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface _Presentation
@@ -305,6 +317,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
     }
 
+    [TypeIdentifier]
     [Guid("9149346A-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface _Slide
@@ -320,24 +333,28 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
     }
 
+    [TypeIdentifier]
     [Guid("91493450-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface Collection : IEnumerable
     {
     }
 
+    [TypeIdentifier]
     [Guid("91493442-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface Application : _Application
     {
     }
 
+    [TypeIdentifier]
     [Guid("9149349D-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface Presentation : _Presentation
     {
     }
 
+    [TypeIdentifier]
     [Guid("9149346A-5A91-11CF-8700-00AA0060263B")]
     [ComImport]
     public interface Slide : _Slide
