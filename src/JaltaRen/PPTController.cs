@@ -320,11 +320,10 @@ namespace JaltaRen
                 {
                     // WPS may register under either ProgID, so WPP.Application is tried first and
                     // KWPP.Application only if that lookup throws.
+                    wpsApplication = null;
                     obj = Marshal.GetActiveObject("WPP.Application");
                     if (obj != null)
                     {
-                        // wpsApplication is not cleared before the lookup. If both lookups fail,
-                        // the object from an earlier probe is reused.
                         wpsApplication = (PowerPoint.Application)obj;
                     }
                 }
@@ -857,6 +856,7 @@ namespace JaltaRen
             {
                 try
                 {
+                    wpsApplication = null;
                     obj = Marshal.GetActiveObject("WPP.Application");
                     if (obj != null)
                     {
@@ -881,8 +881,6 @@ namespace JaltaRen
                 //关闭放映
                 if (wpsApplication != null)
                 {
-                    // If a COM object from an earlier probe is still held but is now stale, Exit
-                    // throws into the empty catch and no WM_CLOSE is sent.
                     wpsApplication.ActivePresentation.SlideShowWindow.View.Exit();
                 }
                 else

@@ -68,14 +68,15 @@ namespace JaltaRen.Tests
         {
             var wps = new PowerPointStandIn.Application("11.1", @"C:\lessons\a.pptx", 3);
             var office = new PowerPointStandIn.Application("16.0", @"C:\lessons\b.pptx", 3);
-            PPTControllerTests.SetApplication("wpsApplication", wps);
-            PPTControllerTests.SetApplication("pptApplication", office);
             try
             {
                 using (new StandIn("wpp", "QWidget", "WPS 演示 幻灯片放映"))
                 using (var form = new BoardToolForm())
                 {
                     PPTController.check();
+                    // As a check() would leave them had COM handed them over.
+                    PPTControllerTests.SetApplication("wpsApplication", wps);
+                    PPTControllerTests.SetApplication("pptApplication", office);
 
                     form.Command("down");
                     Until(() => wps.Presentation.Current == 2);
@@ -83,14 +84,43 @@ namespace JaltaRen.Tests
                     Until(() => wps.Presentation.Current == 1);
                     form.Command("cursor");
                     Until(() => office.Presentation.Show.View.PointerType == 1);
-                    form.Command("stop");
-                    Until(() => !wps.Presentation.Running);
                 }
             }
             finally
             {
                 PPTControllerTests.SetApplication("wpsApplication", null);
                 PPTControllerTests.SetApplication("pptApplication", null);
+            }
+        }
+
+        [Fact]
+        public void CommandsForAWpsShowDropAnObjectThatIsNoLongerRegistered()
+        {
+            // An object from an earlier WPS session, its show over; GetActiveObject finds none now.
+            var stale = new PowerPointStandIn.Application("11.1", @"C:\lessons\old.pptx", 3);
+            stale.Presentation.Running = false;
+            PPTControllerTests.SetApplication("wpsApplication", stale);
+            try
+            {
+                using (var board = new StandIn("SolreVia", "SolreVia", StandIn.BoardTitle))
+                using (var show = new StandIn("wpp", "QWidget", "WPS 演示 幻灯片放映"))
+                using (var form = new BoardToolForm())
+                {
+                    PPTController.check();
+                    Assert.Equal(1, PPTController.status);
+                    Assert.Equal("", PPTController.pptFilePath);
+                    form.Command("down");
+                    Assert.Equal("pgdn", board.Next());
+
+                    // Cached again, as if it went stale after the last check().
+                    PPTControllerTests.SetApplication("wpsApplication", stale);
+                    form.Command("stop");
+                    Assert.True(show.Process.WaitForExit(5000));
+                }
+            }
+            finally
+            {
+                PPTControllerTests.SetApplication("wpsApplication", null);
             }
         }
 

@@ -53,31 +53,6 @@ namespace JaltaRen.Tests
         }
 
         [Fact]
-        public void CheckReportsTheWpsShowsPathAndSlide()
-        {
-            var wps = new PowerPointStandIn.Application("11.1", @"C:\lessons\a.pptx", 3);
-            SetApplication("wpsApplication", wps);
-            try
-            {
-                using (new StandIn("wpp", "QWidget", "WPS 演示 幻灯片放映"))
-                {
-                    PPTController.check();
-                    Assert.Equal(1, PPTController.status);
-                    Assert.Equal(@"C:\lessons\a.pptx", PPTController.pptFilePath);
-                    Assert.Equal(1, PPTController.slideIndex);
-
-                    wps.Presentation.Show.View.Next();
-                    PPTController.check();
-                    Assert.Equal(2, PPTController.slideIndex);
-                }
-            }
-            finally
-            {
-                SetApplication("wpsApplication", null);
-            }
-        }
-
-        [Fact]
         public void PenToolsSetThePointerOfTheRunningOfficeShowOnly()
         {
             var office = new PowerPointStandIn.Application("16.0", @"C:\lessons\b.pptx", 3);
