@@ -507,10 +507,11 @@ namespace JaltaRen
         {
             try
             {
-                // FindWindow takes the first top-level window of each class with no title check. A
-                // QWidget window from some unrelated program could receive the key.
+                // FindWindow takes the first top-level screenClass window with no title check. Any Qt
+                // program's windows are QWidget, so the WPS show is found by its title, as check() does.
                 IntPtr win = PPTController.FindWindow("screenClass", null);
-                IntPtr win2 = PPTController.FindWindow("QWidget", null);
+                WindowInfo[] tem = FindDesktopWindowByNameAndClass("幻灯片", "QWidget", true);
+                IntPtr win2 = tem.Length > 0 ? tem[0].hWnd : IntPtr.Zero;
                 if (win != IntPtr.Zero)
                 {
                     PPTController.SetForegroundWindow(win);
@@ -538,7 +539,8 @@ namespace JaltaRen
             try
             {
                 IntPtr win = PPTController.FindWindow("screenClass", null);
-                IntPtr win2 = PPTController.FindWindow("QWidget", null);
+                WindowInfo[] tem = FindDesktopWindowByNameAndClass("幻灯片", "QWidget", true);
+                IntPtr win2 = tem.Length > 0 ? tem[0].hWnd : IntPtr.Zero;
 
                 if (win != IntPtr.Zero)
                 {

@@ -128,6 +128,7 @@ namespace JaltaRen.Tests
         public void PageKeysTurnPagesThroughTheBoardTool()
         {
             using (var board = new StandIn("SolreVia", "SolreVia", StandIn.BoardTitle))
+            using (var qt = new StandIn("window", "QWidget", "another Qt program"))
             using (var form = new BoardToolForm())
             {
                 form.Key(Keys.PageDown);
@@ -136,6 +137,13 @@ namespace JaltaRen.Tests
                 Assert.Equal("pgup", board.Next());
                 form.Key(Keys.A);
                 Assert.Null(board.Next(1000));
+                Assert.Null(qt.Next(1000));
+                using (var show = new StandIn("wpp", "QWidget", "WPS 演示 幻灯片放映"))
+                {
+                    form.Key(Keys.Right);
+                    Assert.Equal("focus", show.Next());
+                    Assert.Null(qt.Next(1000));
+                }
             }
         }
     }
