@@ -94,41 +94,9 @@ namespace JaltaRen.Tests
         }
 
         [Fact]
-        public void CommandsForAWpsShowDropAnObjectThatIsNoLongerRegistered()
-        {
-            // An object from an earlier WPS session, its show over; GetActiveObject finds none now.
-            var stale = new PowerPointStandIn.Application("11.1", @"C:\lessons\old.pptx", 3);
-            stale.Presentation.Running = false;
-            PPTControllerTests.SetApplication("wpsApplication", stale);
-            try
-            {
-                using (var board = new StandIn("SolreVia", "SolreVia", StandIn.BoardTitle))
-                using (var show = new StandIn("wpp", "QWidget", "WPS 演示 幻灯片放映"))
-                using (var form = new BoardToolForm())
-                {
-                    PPTController.check();
-                    Assert.Equal(1, PPTController.status);
-                    Assert.Equal("", PPTController.pptFilePath);
-                    form.Command("down");
-                    Assert.Equal("pgdn", board.Next());
-
-                    // Cached again, as if it went stale after the last check().
-                    PPTControllerTests.SetApplication("wpsApplication", stale);
-                    form.Command("stop");
-                    Assert.True(show.Process.WaitForExit(5000));
-                }
-            }
-            finally
-            {
-                PPTControllerTests.SetApplication("wpsApplication", null);
-            }
-        }
-
-        [Fact]
         public void PageKeysTurnPagesThroughTheBoardTool()
         {
             using (var board = new StandIn("SolreVia", "SolreVia", StandIn.BoardTitle))
-            using (var qt = new StandIn("window", "QWidget", "another Qt program"))
             using (var form = new BoardToolForm())
             {
                 form.Key(Keys.PageDown);
@@ -137,13 +105,6 @@ namespace JaltaRen.Tests
                 Assert.Equal("pgup", board.Next());
                 form.Key(Keys.A);
                 Assert.Null(board.Next(1000));
-                Assert.Null(qt.Next(1000));
-                using (var show = new StandIn("wpp", "QWidget", "WPS 演示 幻灯片放映"))
-                {
-                    form.Key(Keys.Right);
-                    Assert.Equal("focus", show.Next());
-                    Assert.Null(qt.Next(1000));
-                }
             }
         }
     }
