@@ -9,17 +9,18 @@ namespace JaltaRen.Tests
         [Fact]
         public void CheckKillsLeftoverPowerPointAndWpsProcessesAndKeepsIdleOnes()
         {
-            using (var office = new StandIn("powerpnt", "PPTFrameClass", "a.pptx - Microsoft PowerPoint", true))
-            using (var office12 = new StandIn("powerpnt", "PP12FrameClass", "b.ppt - Microsoft PowerPoint", true))
             using (var officeIdle = new StandIn("powerpnt", "PPTFrameClass", "Microsoft PowerPoint", true))
-            using (var wps = new StandIn("wpp", "PP11FrameClass", "a.pptx - WPS 演示", true))
             using (var wpsIdle = new StandIn("wpp", "PP11FrameClass", "WPS 演示", true))
             {
-                PPTController.check();
-
-                Assert.True(office.Process.WaitForExit(5000));
-                Assert.True(office12.Process.WaitForExit(5000));
-                Assert.True(wps.Process.WaitForExit(5000));
+                // One leftover per check(): Mono reads ProcessName from /proc, so a process killed
+                // moments before makes the next process scan throw until it is reaped.
+                foreach (var leftover in new[] { new[] { "powerpnt", "PPTFrameClass", "a.pptx - Microsoft PowerPoint" },
+                    new[] { "powerpnt", "PP12FrameClass", "b.ppt - Microsoft PowerPoint" }, new[] { "wpp", "PP11FrameClass", "a.pptx - WPS 演示" } })
+                    using (var stale = new StandIn(leftover[0], leftover[1], leftover[2], true))
+                    {
+                        PPTController.check();
+                        Assert.True(stale.Process.WaitForExit(5000), leftover[1]);
+                    }
                 Assert.False(officeIdle.Process.HasExited);
                 Assert.False(wpsIdle.Process.HasExited);
             }
