@@ -47,7 +47,7 @@ namespace JaltaRen
                     if (strData != null)
                     {
                         // Commands are exact, case-sensitive matches; any other text is ignored.
-                        switch (strData.ToString())
+                        switch (strData)
                         {
                             case "down":
                                 // Work runs on its own thread so WndProc returns at once and the

@@ -77,7 +77,7 @@ namespace JaltaRen
                 if (officePPTPlayWinHandle != IntPtr.Zero || wpsPPTWinPlayHandle != IntPtr.Zero)
                 {
                     IntPtr pptPlayWinHandle = officePPTPlayWinHandle == IntPtr.Zero ? wpsPPTWinPlayHandle : officePPTPlayWinHandle;
-                    IntPtr xcWin = FindWindow((String)null, "微讲师板书工具");
+                    IntPtr xcWin = FindWindow(null, "微讲师板书工具");
                     IntPtr hwnd = PPTController.GetForegroundWindow();//获取当前最前端应用句柄
                     StringBuilder strTitle2 = new StringBuilder(512);
 
@@ -784,9 +784,8 @@ namespace JaltaRen
         {
             // Packs the colour as 0x00BBGGRR, the layout PowerPoint's RGB property expects, so red
             // sits in the low byte. Example: Color.FromArgb(255, 0, 0) gives 0x0000FF = 255, and
-            // Color.FromArgb(0, 0, 255) gives 0xFF0000 = 16711680. The ushort cast only keeps
-            // G<<8|R in 16 bits, which they always fit.
-            return color.B << 16 | (ushort)(color.G << 8 | color.R);
+            // Color.FromArgb(0, 0, 255) gives 0xFF0000 = 16711680.
+            return color.B << 16 | color.G << 8 | color.R;
         }
         /// <summary>
         /// 关闭PPT放映
@@ -795,9 +794,6 @@ namespace JaltaRen
         {
             try
             {
-                // The DelayDealServer instance is created but not used in this method.
-                DelayDealServer tem = new DelayDealServer();
-
                 // Both suites are handled in turn when both cached handles are set. Each close
                 // swallows its own errors, so one failure does not stop the other.
                 if (officePPTPlayWinHandle != IntPtr.Zero)
@@ -1058,9 +1054,9 @@ namespace JaltaRen
                 // An empty keyword or class means "any". The title match is a substring match,
                 // while the class must match exactly. Visibility must equal the requested flag, so
                 // passing false returns only hidden windows.
-                bool tkye = titleKeyWord == "" ? true : (wnd.szWindowName.Contains(titleKeyWord) ? true : false);
-                bool wce = winClassName == "" ? true : (wnd.szClassName == winClassName ? true : false);
-                bool ive = IsWindowVisible(wnd.hWnd) == isVisible ? true : false;
+                bool tkye = titleKeyWord == "" || wnd.szWindowName.Contains(titleKeyWord);
+                bool wce = winClassName == "" || wnd.szClassName == winClassName;
+                bool ive = IsWindowVisible(wnd.hWnd) == isVisible;
                 if (tkye && wce && ive)//只查找符合条件的窗口
                 {
                     wndList.Add(wnd);

@@ -138,7 +138,6 @@ namespace JaltaRen
                 PPTController.check();
 
 
-                String szSlideIndex = String.Empty;
                 String szResult = String.Empty; //存储要发送的字符串
 
                 // Any status change is sent once. Status 0 and 2 send only the digit. Any other
@@ -154,23 +153,20 @@ namespace JaltaRen
                     {
                         szResult = "2";
                     }
-
-                    szSlideIndex = szResult;
                 }
                 else if (status == 1)
                 {
                     if ((PPTController.slideIndex != slideIndex) || (PPTController.pptFilePath != pptFilePath))
                     {
                         szResult = PPTController.status + "|" + PPTController.pptFilePath + "|" + PPTController.slideIndex;
-                        szSlideIndex = szResult;
                     }
                 }
 
                 // Sends only when exactly one process of that name is running. The change is still
                 // recorded below when it is not sent, so it is not replayed once the tool starts.
-                if ((Process.GetProcessesByName("SolreVia").Length == 1) && (szSlideIndex != ""))
+                if ((Process.GetProcessesByName("SolreVia").Length == 1) && (szResult != ""))
                 {
-                    SendMessage("微讲师板书工具", szSlideIndex);//发送消息 
+                    SendMessage("微讲师板书工具", szResult);//发送消息 
                 }
 
                 // These lines are skipped when an exception is thrown above, so the same change is
@@ -190,8 +186,7 @@ namespace JaltaRen
             if (strMsg == null)
                 return;
             // Matches by window title only. If no window has that title, nothing is sent.
-            IntPtr ptrWnd = new IntPtr();
-            ptrWnd = FindWindow(null, windowName);
+            IntPtr ptrWnd = FindWindow(null, windowName);
             if (ptrWnd != IntPtr.Zero)
             {
                 CopyDataStruct data= new CopyDataStruct();
@@ -200,10 +195,9 @@ namespace JaltaRen
                 // Counts bytes in the system ANSI code page, as LPStr marshaling does, plus one
                 // for the terminating zero. "1|C:\a.pptx|3" is 13 bytes, so cbData is 14.
                 data.cbData = System.Text.Encoding.Default.GetBytes(strMsg).Length+1;//指定lpData内存区域的字节数
-                int result = 0;
                 // SendMessage waits until the target window has processed the message, so the
                 // polling thread is blocked until then.
-                SendMessage(ptrWnd, WM_COPYDATA, result,ref data);
+                SendMessage(ptrWnd, WM_COPYDATA, 0,ref data);
             }
         }
         private static void Application_ApplicationExit(object sender, EventArgs e)
