@@ -5,7 +5,7 @@ namespace JaltaRen
 {
     public class DelayDealServer
     {
-        private Thread t1 = null;
+        private Thread delayThread = null;
         public Action<bool> M_Action_Progress;
 
         /// <summary>
@@ -14,7 +14,7 @@ namespace JaltaRen
         /// </summary>
         public void DelayDeal()
         {
-            t1 = new Thread(() =>
+            delayThread = new Thread(() =>
             {
                 try
                 {
@@ -25,7 +25,7 @@ namespace JaltaRen
                 {
                 }
             });
-            t1.Start();
+            delayThread.Start();
         }
     }
 }

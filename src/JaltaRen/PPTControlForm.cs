@@ -11,7 +11,7 @@ namespace JaltaRen
         }
 
         //下一页\上一页标记
-        private System.Threading.Thread t1 = null;
+        private System.Threading.Thread commandThread = null;
 
         //接收数据表达定义
         public const int WM_COPYDATA = 0x4A;
@@ -52,32 +52,32 @@ namespace JaltaRen
                             case "down":
                                 // Work runs on its own thread so WndProc returns at once and the
                                 // sender's blocking SendMessage is released.
-                                t1 = new System.Threading.Thread(() =>
+                                commandThread = new System.Threading.Thread(() =>
                                 {
                                     PPTController.PPTNextPage();
                                 });
-                                t1.Start();
+                                commandThread.Start();
                                 break;
                             case "up":
-                                t1 = new System.Threading.Thread(() =>
+                                commandThread = new System.Threading.Thread(() =>
                                 {
                                     PPTController.PPTPrePage();
                                 });
-                                t1.Start();
+                                commandThread.Start();
                                 break;
                             case "cursor":
-                                t1 = new System.Threading.Thread(() =>
+                                commandThread = new System.Threading.Thread(() =>
                                 {
                                     PPTController.SetPPTCursor();
                                 });
-                                t1.Start();
+                                commandThread.Start();
                                 break;
                             case "stop":
-                                t1 = new System.Threading.Thread(() =>
+                                commandThread = new System.Threading.Thread(() =>
                                 {
                                     PPTController.ClosePPT();
                                 });
-                                t1.Start();
+                                commandThread.Start();
                                 break;
                         }
                     }
@@ -96,9 +96,9 @@ namespace JaltaRen
 
         private void PPTControlForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (t1 != null)
+            if (commandThread != null)
             {
-                t1.Abort();
+                commandThread.Abort();
             }
         }
         private void PPTControlForm_KeyDown(object sender, KeyEventArgs e)
@@ -108,19 +108,19 @@ namespace JaltaRen
                 // Next and Prior are the Page Down and Page Up keys.
                 if (e.KeyCode == Keys.Next || e.KeyCode == Keys.Right || e.KeyCode == Keys.Down)
                 {
-                    t1 = new System.Threading.Thread(() =>
+                    commandThread = new System.Threading.Thread(() =>
                     {
                         PPTController.NextPage();
                     });
-                    t1.Start();
+                    commandThread.Start();
                 }
                 else if (e.KeyCode == Keys.Prior || e.KeyCode == Keys.Left || e.KeyCode == Keys.Up)
                 {
-                    t1 = new System.Threading.Thread(() =>
+                    commandThread = new System.Threading.Thread(() =>
                     {
                         PPTController.PrePage();
                     });
-                    t1.Start();
+                    commandThread.Start();
                 }
             }
             catch (Exception)

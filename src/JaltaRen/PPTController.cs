@@ -79,10 +79,10 @@ namespace JaltaRen
                     IntPtr pptPlayWinHandle = officePPTPlayWinHandle == IntPtr.Zero ? wpsPPTWinPlayHandle : officePPTPlayWinHandle;
                     IntPtr xcWin = FindWindow(null, "微讲师板书工具");
                     IntPtr hwnd = PPTController.GetForegroundWindow();//获取当前最前端应用句柄
-                    StringBuilder strTitle2 = new StringBuilder(512);
+                    StringBuilder strTitle = new StringBuilder(512);
 
                     int id;
-                    GetWindowText(hwnd, strTitle2, strTitle2.Capacity);//获取当前最前端窗口标题,但有时获取的窗口并非最外面哪个标题
+                    GetWindowText(hwnd, strTitle, strTitle.Capacity);//获取当前最前端窗口标题,但有时获取的窗口并非最外面哪个标题
                     PPTController.GetWindowThreadProcessId(hwnd, out id);
 
                     // If the foreground window is neither the board tool nor the show itself, the
@@ -102,7 +102,7 @@ namespace JaltaRen
                                     isSkip = true;
                             }
                         }
-                        LogHelper.Info("抢焦点的窗口句柄值，窗口名称，进程ID:" + hwnd + "|" + strTitle2.ToString() + "|" + id.ToString());
+                        LogHelper.Info("抢焦点的窗口句柄值，窗口名称，进程ID:" + hwnd + "|" + strTitle.ToString() + "|" + id.ToString());
                         if (!isSkip)
                         {
                             // If the board tool window is missing, xcWin is IntPtr.Zero and this
@@ -509,17 +509,17 @@ namespace JaltaRen
             {
                 // FindWindow takes the first top-level screenClass window with no title check. Any Qt
                 // program's windows are QWidget, so the WPS show is found by its title, as check() does.
-                IntPtr win = PPTController.FindWindow("screenClass", null);
+                IntPtr officeWin = PPTController.FindWindow("screenClass", null);
                 WindowInfo[] tem = FindDesktopWindowByNameAndClass("幻灯片", "QWidget", true);
-                IntPtr win2 = tem.Length > 0 ? tem[0].hWnd : IntPtr.Zero;
-                if (win != IntPtr.Zero)
+                IntPtr wpsWin = tem.Length > 0 ? tem[0].hWnd : IntPtr.Zero;
+                if (officeWin != IntPtr.Zero)
                 {
-                    PPTController.SetForegroundWindow(win);
+                    PPTController.SetForegroundWindow(officeWin);
                     System.Windows.Forms.SendKeys.SendWait("{PGDN}");
                 }
-                else if (win2 != IntPtr.Zero)
+                else if (wpsWin != IntPtr.Zero)
                 {
-                    PPTController.SetForegroundWindow(win2);
+                    PPTController.SetForegroundWindow(wpsWin);
                     System.Windows.Forms.SendKeys.SendWait("{PGDN}");
                 }
 
@@ -538,18 +538,18 @@ namespace JaltaRen
         {
             try
             {
-                IntPtr win = PPTController.FindWindow("screenClass", null);
+                IntPtr officeWin = PPTController.FindWindow("screenClass", null);
                 WindowInfo[] tem = FindDesktopWindowByNameAndClass("幻灯片", "QWidget", true);
-                IntPtr win2 = tem.Length > 0 ? tem[0].hWnd : IntPtr.Zero;
+                IntPtr wpsWin = tem.Length > 0 ? tem[0].hWnd : IntPtr.Zero;
 
-                if (win != IntPtr.Zero)
+                if (officeWin != IntPtr.Zero)
                 {
-                    PPTController.SetForegroundWindow(win);
+                    PPTController.SetForegroundWindow(officeWin);
                     System.Windows.Forms.SendKeys.SendWait("{PGUP}");
                 }
-                else if (win2 != IntPtr.Zero)
+                else if (wpsWin != IntPtr.Zero)
                 {
-                    PPTController.SetForegroundWindow(win2);
+                    PPTController.SetForegroundWindow(wpsWin);
                     System.Windows.Forms.SendKeys.SendWait("{PGUP}");
                 }
 
@@ -902,17 +902,17 @@ namespace JaltaRen
                 // Hidden PP11FrameClass windows are examined (isVisible false). A hidden frame
                 // whose title is neither "wpp" nor "WPS 演示" is treated as leftover, and its wpp
                 // process is killed.
-                WindowInfo[] items2 = PPTController.FindDesktopWindowByNameAndClass("", "PP11FrameClass", false);
-                for (int i = 0; i < items2.Length; i++)
+                WindowInfo[] wppFrames = PPTController.FindDesktopWindowByNameAndClass("", "PP11FrameClass", false);
+                for (int i = 0; i < wppFrames.Length; i++)
                 {
-                    IntPtr win = items2[i].hWnd;
+                    IntPtr win = wppFrames[i].hWnd;
                     if (win != IntPtr.Zero)
                     {
                         int id;
                         PPTController.GetWindowThreadProcessId(win, out id);
                         // A hidden frame carrying one of the two titles is kept, because it
                         // belongs to an idle instance and not a leftover one.
-                        if (items2[i].szWindowName != "wpp" && items2[i].szWindowName != "WPS 演示")
+                        if (wppFrames[i].szWindowName != "wpp" && wppFrames[i].szWindowName != "WPS 演示")
                         {
                             Process[] ps = Process.GetProcesses();
                             foreach (Process p in ps)
@@ -945,16 +945,16 @@ namespace JaltaRen
                 // Hidden frame windows of both PowerPoint classes are checked. A hidden frame
                 // whose title holds a file name, or lacks "microsoft powerpoint", marks its
                 // powerpnt process for killing.
-                WindowInfo[] items2 = PPTController.FindDesktopWindowByNameAndClass("", "PPTFrameClass", false);
-                WindowInfo[] items3 = PPTController.FindDesktopWindowByNameAndClass("", "PP12FrameClass", false);
-                for (int i = 0; i < items2.Length; i++)
+                WindowInfo[] pptFrames = PPTController.FindDesktopWindowByNameAndClass("", "PPTFrameClass", false);
+                WindowInfo[] pp12Frames = PPTController.FindDesktopWindowByNameAndClass("", "PP12FrameClass", false);
+                for (int i = 0; i < pptFrames.Length; i++)
                 {
-                    IntPtr win = items2[i].hWnd;
+                    IntPtr win = pptFrames[i].hWnd;
                     if (win != IntPtr.Zero)
                     {
                         int id;
                         PPTController.GetWindowThreadProcessId(win, out id);
-                        string szTitle = items2[i].szWindowName.ToLower();
+                        string szTitle = pptFrames[i].szWindowName.ToLower();
                         // The ".pptx" test is already covered by ".ppt". The title is lowercased,
                         // so the match ignores case.
                         if (!szTitle.Contains("microsoft powerpoint") || szTitle.Contains(".ppt") || szTitle.Contains(".pptx"))
@@ -974,14 +974,14 @@ namespace JaltaRen
                         }
                     }
                 }
-                for (int i = 0; i < items3.Length; i++)
+                for (int i = 0; i < pp12Frames.Length; i++)
                 {
-                    IntPtr win = items3[i].hWnd;
+                    IntPtr win = pp12Frames[i].hWnd;
                     if (win != IntPtr.Zero)
                     {
                         int id;
                         PPTController.GetWindowThreadProcessId(win, out id);
-                        string szTitle = items3[i].szWindowName.ToLower();
+                        string szTitle = pp12Frames[i].szWindowName.ToLower();
                         if (!szTitle.Contains("microsoft powerpoint") || szTitle.Contains(".ppt") || szTitle.Contains(".pptx"))
                         {
                             Process[] ps = Process.GetProcesses();
@@ -1054,10 +1054,10 @@ namespace JaltaRen
                 // An empty keyword or class means "any". The title match is a substring match,
                 // while the class must match exactly. Visibility must equal the requested flag, so
                 // passing false returns only hidden windows.
-                bool tkye = titleKeyWord == "" || wnd.szWindowName.Contains(titleKeyWord);
-                bool wce = winClassName == "" || wnd.szClassName == winClassName;
-                bool ive = IsWindowVisible(wnd.hWnd) == isVisible;
-                if (tkye && wce && ive)//只查找符合条件的窗口
+                bool titleMatches = titleKeyWord == "" || wnd.szWindowName.Contains(titleKeyWord);
+                bool classMatches = winClassName == "" || wnd.szClassName == winClassName;
+                bool visibleMatches = IsWindowVisible(wnd.hWnd) == isVisible;
+                if (titleMatches && classMatches && visibleMatches)//只查找符合条件的窗口
                 {
                     wndList.Add(wnd);
                 }
