@@ -5,10 +5,6 @@ using System.Diagnostics;
 using System.Threading;
 using System.Timers;
 
-using JaltaRen;
-using Microsoft.Office.Interop.PowerPoint;
-using System.Security.Cryptography;
-
 namespace JaltaRen
 {
     /// <summary>

@@ -1,6 +1,4 @@
 using System;
-using Microsoft.Office.Interop.PowerPoint;
-using PowerPoint;
 
 namespace JaltaRen
 {
