@@ -1114,10 +1114,7 @@ namespace JaltaRen
         [DllImport("User32.dll", CharSet = CharSet.Auto)]
         public static extern int GetWindowThreadProcessId(IntPtr hwnd, out int ID);
 
-        /// <summary>
-        /// WM_CHAR has the same value as WM_KEYDOWN here (0x100).
-        /// </summary>
-        const int WM_CHAR = 0x100;
+        const int WM_CHAR = 0x102;
         const int WM_KEYDOWN = 0x100;
         const int WM_KEYUP = 0x101;
         const int WM_SYSCHAR = 0x106;
